@@ -548,7 +548,13 @@ namespace WebAPITestApp
                         try
                         {
                             HttpResponseMessage response = PostFileAndConvert(singleFileArray, savedDocFileNameString, textBoxTemplateName.Text);
-                            textBoxLog.Text += savedDocFileNameString + " - " + DateTime.Now.ToString() + Environment.NewLine;
+                            // Work items run at once, and the log box does not take writes from two
+                            // threads at a time (under Mono they throw or lose lines), so one writes at
+                            // a time.
+                            lock (textBoxLog)
+                            {
+                                textBoxLog.Text += savedDocFileNameString + " - " + DateTime.Now.ToString() + Environment.NewLine;
+                            }
                             if (response != null)
                             {
                                 if (!response.IsSuccessStatusCode)
