@@ -37,8 +37,9 @@ namespace DemoCSSampleConversion.Tests
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "The form is still busy after two minutes");
             if (failure != null)
             {
                 ExceptionDispatchInfo.Capture(failure).Throw();
