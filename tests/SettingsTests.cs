@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using WebAPITestApp;
 using Xunit;
 using Settings = DemoCSSampleConversion.Properties.Settings;
 
