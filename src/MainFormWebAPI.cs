@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 
@@ -355,13 +356,20 @@ namespace WebAPITestApp
                     string saveDocFileName = Path.GetDirectoryName(filenameStr) + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(filenameStr) + ext;
                     ArrayList singleFileArray = new ArrayList();
                     singleFileArray.Add(filenameStr);
-                    HttpResponseMessage response = PostFileAndConvert(singleFileArray, saveDocFileName, textBoxTemplateName.Text);
-                    if (response != null)
+                    try
                     {
-                        if (!response.IsSuccessStatusCode)
+                        HttpResponseMessage response = PostFileAndConvert(singleFileArray, saveDocFileName, textBoxTemplateName.Text);
+                        if (response != null)
                         {
-                            errors += response.Content.ReadAsStringAsync().Result + "; ";
+                            if (!response.IsSuccessStatusCode)
+                            {
+                                errors += response.Content.ReadAsStringAsync().Result + "; ";
+                            }
                         }
+                    }
+                    catch (Exception exc)
+                    {
+                        errors += exc.Message + "; ";
                     }
                 }
                 Cursor.Current = Cursors.Default;
@@ -383,7 +391,15 @@ namespace WebAPITestApp
         private void MainFormWebAPI_Load(object sender, EventArgs e)
         {
             txtLoginEmail.Text = DemoCSSampleConversion.Properties.Settings.Default.apiEmail;
-            txtPassword.Text = DemoCSSampleConversion.Properties.Settings.Default.apiPass;
+            // The password is stored encrypted for this user (see FormClosing). A stored value that
+            // does not decrypt, such as the empty default, leaves the box empty.
+            try
+            {
+                txtPassword.Text = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(DemoCSSampleConversion.Properties.Settings.Default.apiPass), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception ex) when (ex is FormatException || ex is CryptographicException)
+            {
+            }
             textBoxDocFilePath.Text = DemoCSSampleConversion.Properties.Settings.Default.inputFile;
             textBoxSaveFilePathAndName.Text = DemoCSSampleConversion.Properties.Settings.Default.fileSavePath;
             textBoxFilesFolder.Text = DemoCSSampleConversion.Properties.Settings.Default.inputFolder;
@@ -401,7 +417,7 @@ namespace WebAPITestApp
         private void MainFormWebAPI_FormClosing(object sender, FormClosingEventArgs e)
         {
             DemoCSSampleConversion.Properties.Settings.Default.apiEmail = txtLoginEmail.Text;
-            DemoCSSampleConversion.Properties.Settings.Default.apiPass = txtPassword.Text;
+            DemoCSSampleConversion.Properties.Settings.Default.apiPass = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(txtPassword.Text), null, DataProtectionScope.CurrentUser));
             DemoCSSampleConversion.Properties.Settings.Default.inputFile = textBoxDocFilePath.Text;
             DemoCSSampleConversion.Properties.Settings.Default.fileSavePath = textBoxSaveFilePathAndName.Text;
             DemoCSSampleConversion.Properties.Settings.Default.inputFolder = textBoxFilesFolder.Text;
@@ -414,8 +430,8 @@ namespace WebAPITestApp
             {
                 DemoCSSampleConversion.Properties.Settings.Default.apiUrl = cboAPIUrls.Text;
             }
-            // Save writes the user-scoped settings, including the password text, so they are
-            // loaded again on the next start.
+            // Save writes the user-scoped settings, the password encrypted for this user, so they
+            // are loaded again on the next start.
             DemoCSSampleConversion.Properties.Settings.Default.Save();
         }
 
@@ -456,13 +472,20 @@ namespace WebAPITestApp
                 // All files go in a single request, and the result is always written to output.zip
                 // in the folder, whatever the Return HTML box says.
                 string outputZipFileName = textBoxFilesFolder.Text + Path.DirectorySeparatorChar.ToString() + "output.zip";
-                HttpResponseMessage response = PostFileAndConvert(filesArrayConst, outputZipFileName, textBoxTemplateName.Text);
-                if (response != null)
+                try
                 {
-                    if (!response.IsSuccessStatusCode)
+                    HttpResponseMessage response = PostFileAndConvert(filesArrayConst, outputZipFileName, textBoxTemplateName.Text);
+                    if (response != null)
                     {
-                        errors += response.Content.ReadAsStringAsync().Result + "; ";
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            errors += response.Content.ReadAsStringAsync().Result + "; ";
+                        }
                     }
+                }
+                catch (Exception exc)
+                {
+                    errors += exc.Message + "; ";
                 }
                 Cursor.Current = Cursors.Default;
                 if (errors != "")
@@ -532,6 +555,11 @@ namespace WebAPITestApp
                 }
 
                 textBoxLog.Text = "";
+                // The work items run on pool threads while this thread waits below: the template is
+                // read here, each log line is posted to this thread (it shows once this thread takes
+                // messages again), and errors is appended under a lock.
+                string templateName = textBoxTemplateName.Text;
+                object errorsLock = new object();
 
                 // Each file is posted on its own work item with its own one-element list. The save
                 // name is derived as in the sequential loop, so a.docx becomes a.zip or a.html
@@ -547,26 +575,27 @@ namespace WebAPITestApp
                     {
                         try
                         {
-                            HttpResponseMessage response = PostFileAndConvert(singleFileArray, savedDocFileNameString, textBoxTemplateName.Text);
-                            // Work items run at once, and the log box does not take writes from two
-                            // threads at a time (under Mono they throw or lose lines), so one writes at
-                            // a time.
-                            lock (textBoxLog)
-                            {
-                                textBoxLog.Text += savedDocFileNameString + " - " + DateTime.Now.ToString() + Environment.NewLine;
-                            }
+                            HttpResponseMessage response = PostFileAndConvert(singleFileArray, savedDocFileNameString, templateName);
+                            string logLine = savedDocFileNameString + " - " + DateTime.Now.ToString() + Environment.NewLine;
+                            textBoxLog.BeginInvoke((MethodInvoker)(() => textBoxLog.Text += logLine));
                             if (response != null)
                             {
                                 if (!response.IsSuccessStatusCode)
                                 {
                                     string res = response.Content.ReadAsStringAsync().Result;
-                                    errors += res + "; ";
+                                    lock (errorsLock)
+                                    {
+                                        errors += res + "; ";
+                                    }
                                 }
                             }
                         }
                         catch (Exception exc)
                         {
-                            errors += exc.Message + "; ";
+                            lock (errorsLock)
+                            {
+                                errors += exc.Message + "; ";
+                            }
                         }
                         finally
                         {
@@ -662,14 +691,21 @@ namespace WebAPITestApp
             // _filesToMerge[0] exists because of the two-file minimum checked on selection.
             string outputMergedFileName = Path.GetDirectoryName(_filesToMerge[0]) + Path.DirectorySeparatorChar.ToString() + baseFileName;
 
-            HttpResponseMessage response = PostFilesAndMerge(_filesToMerge,
-                                                             outputMergedFileName, mergeOutputFormat);
-            if (response != null)
+            try
             {
-                if (!response.IsSuccessStatusCode)
+                HttpResponseMessage response = PostFilesAndMerge(_filesToMerge,
+                                                                 outputMergedFileName, mergeOutputFormat);
+                if (response != null)
                 {
-                    errors += response.Content.ReadAsStringAsync().Result + "; ";
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        errors += response.Content.ReadAsStringAsync().Result + "; ";
+                    }
                 }
+            }
+            catch (Exception exc)
+            {
+                errors += exc.Message + "; ";
             }
 
             if (errors != "")
@@ -679,9 +715,12 @@ namespace WebAPITestApp
             else
             {
                 textBoxLog.Text = @"Merged file: " + outputMergedFileName;
-                // Opens the merged file with its associated program. It is reached only when no
-                // error text was gathered.
-                System.Diagnostics.Process.Start(outputMergedFileName);
+                // Opens the merged file with its associated program. Only a file written here is
+                // opened: with a post-back URL or "Return URL to data" none was written.
+                if (textBoxPostBackUrl.Text.Trim().Length == 0 && cbkReturnUrlToData.Checked == false)
+                {
+                    System.Diagnostics.Process.Start(outputMergedFileName);
+                }
             }
             Cursor.Current = Cursors.Default;
         }

@@ -20,6 +20,8 @@ namespace DemoCSSampleConversion.Tests
     {
         public static void Run(Action<MainFormWebAPI> body)
         {
+            // As under a debugger on Windows, a control's handle used from another thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Exception failure = null;
             var thread = new Thread(() =>
             {

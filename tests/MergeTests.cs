@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -34,6 +36,35 @@ namespace DemoCSSampleConversion.Tests
                 Assert.Equal("Merged file: " + Path.Combine(folder, "merged-documents.pdf"), FormDriver.Get<TextBox>(form, "textBoxLog").Text);
                 Assert.Equal(File.ReadAllBytes(merged), File.ReadAllBytes(Path.Combine(folder, "merged-documents.pdf")));
             });
+        }
+
+        [Fact]
+        public async Task MergeWithPostBackUrlOpensNothingHere()
+        {
+            string backUrl = "http://127.0.0.1:" + StandInService.FreePort() + "/back/";
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(backUrl);
+                listener.Start();
+                Task<string> received = listener.GetContextAsync().ContinueWith(context =>
+                {
+                    using (var reader = new StreamReader(context.Result.Request.InputStream))
+                    {
+                        string merged = reader.ReadToEnd();
+                        context.Result.Response.Close();
+                        return merged;
+                    }
+                });
+                FormDriver.Run(form =>
+                {
+                    service.LogIn(form);
+                    FormDriver.ClickChoosing(form, "buttonFilesToMerge", folder, "one.txt", "two.txt");
+                    FormDriver.Get<TextBox>(form, "textBoxPostBackUrl").Text = backUrl;
+                    Assert.Empty(FormDriver.Click(form, "buttonMergeFiles"));
+                });
+                Assert.Equal("first part\nsecond part\n", await received);
+                Assert.False(File.Exists(Path.Combine(folder, "merged-documents.docx")));
+            }
         }
 
         [Fact]

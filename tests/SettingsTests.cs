@@ -32,15 +32,18 @@ namespace DemoCSSampleConversion.Tests
                 FormDriver.Get<TextBox>(form, "textBoxFilesFolder").Text = "/tmp/docs";
                 FormDriver.Get<TextBox>(form, "textBoxPostBackUrl").Text = "http://127.0.0.1:3/back";
                 FormDriver.Get<CheckBox>(form, "cbkReturnUrlToData").Checked = true;
+                FormDriver.Get<TextBox>(form, "txtPassword").Text = "kept-secret";
                 FormDriver.Get<ComboBox>(form, "cboAPIUrls").Text = "";
                 form.Close();
             });
             Settings.Default.Reload();
+            Assert.DoesNotContain("kept-secret", Settings.Default.apiPass);
             FormDriver.Run(form =>
             {
                 Assert.Equal("/tmp/docs", FormDriver.Get<TextBox>(form, "textBoxFilesFolder").Text);
                 Assert.Equal("http://127.0.0.1:3/back", FormDriver.Get<TextBox>(form, "textBoxPostBackUrl").Text);
                 Assert.True(FormDriver.Get<CheckBox>(form, "cbkReturnUrlToData").Checked);
+                Assert.Equal("kept-secret", FormDriver.Get<TextBox>(form, "txtPassword").Text);
                 Assert.Equal("http://127.0.0.1:2", FormDriver.Get<ComboBox>(form, "cboAPIUrls").Text);
             });
         }
