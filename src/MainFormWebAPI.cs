@@ -464,17 +464,12 @@ namespace WebAPITestApp
                     filesArray.Add(filename);
                 }
                 string errors = "";
-                ArrayList filesArrayConst = new ArrayList();
-                foreach (string filename in filesArray)
-                {
-                    filesArrayConst.Add(filename);
-                }
                 // All files go in a single request, and the result is always written to output.zip
                 // in the folder, whatever the Return HTML box says.
                 string outputZipFileName = textBoxFilesFolder.Text + Path.DirectorySeparatorChar.ToString() + "output.zip";
                 try
                 {
-                    HttpResponseMessage response = PostFileAndConvert(filesArrayConst, outputZipFileName, textBoxTemplateName.Text);
+                    HttpResponseMessage response = PostFileAndConvert(filesArray, outputZipFileName, textBoxTemplateName.Text);
                     if (response != null)
                     {
                         if (!response.IsSuccessStatusCode)
@@ -532,12 +527,7 @@ namespace WebAPITestApp
                     filesArray.Add(filename);
                 }
                 string errors = "";
-                ArrayList filesArrayConst = new ArrayList();
-                foreach (string filename in filesArray)
-                {
-                    filesArrayConst.Add(filename);
-                }
-                _numberOfFilesToConvert = filesArrayConst.Count;
+                _numberOfFilesToConvert = filesArray.Count;
                 // A new event for each run, so a signal left over from an earlier run cannot
                 // release this run's wait early.
                 _conversionDoneEvent = new ManualResetEvent(false);
@@ -564,19 +554,18 @@ namespace WebAPITestApp
                 // Each file is posted on its own work item with its own one-element list. The save
                 // name is derived as in the sequential loop, so a.docx becomes a.zip or a.html
                 // beside it.
-                for (int i = 0; i < filesArrayConst.Count; i++)
+                for (int i = 0; i < filesArray.Count; i++)
                 {
                     ArrayList singleFileArray = new ArrayList();
-                    string filenameStr = filesArrayConst[i].ToString();
+                    string filenameStr = filesArray[i].ToString();
                     singleFileArray.Add(filenameStr);
                     string saveDocFileName = Path.GetDirectoryName(filenameStr) + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(filenameStr) + ext;
-                    string savedDocFileNameString = saveDocFileName; // pass local variable into the flow
                     System.Threading.ThreadPool.QueueUserWorkItem(_ =>
                     {
                         try
                         {
-                            HttpResponseMessage response = PostFileAndConvert(singleFileArray, savedDocFileNameString, templateName);
-                            string logLine = savedDocFileNameString + " - " + DateTime.Now.ToString() + Environment.NewLine;
+                            HttpResponseMessage response = PostFileAndConvert(singleFileArray, saveDocFileName, templateName);
+                            string logLine = saveDocFileName + " - " + DateTime.Now.ToString() + Environment.NewLine;
                             textBoxLog.BeginInvoke((MethodInvoker)(() => textBoxLog.Text += logLine));
                             if (response != null)
                             {
